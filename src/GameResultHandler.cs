@@ -3,6 +3,7 @@ using System;
 using Boo.Lang.Runtime;
 using Paladin.GUI;
 using Paladin.Util;
+using Paladin.Language;
 
 [Serializable]
 public class GameResultHandler : MonoBehaviour

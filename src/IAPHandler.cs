@@ -288,6 +288,29 @@ public class IAPHandler : MonoBehaviour{
 			HandlerPlaySound(0);
 				
 			loadingTexture.enabled=true;
+			// Asks the store for the full game; the buttons hide while it answers.
+			if(ConstInstance.pMyStoreKit != null && ConstInstance.pMyStoreKit.purchaseProduct(IAPData.Item_Idx_UnlockAllStages))
+			{
+				buttonTextures[0].enabled=false;
+				buttonTextures[1].enabled=false;
+				waitToContinueCnt=waitToContinue;
+			}
+			else
+				loadingTexture.enabled=false;
 		}
+	}
+	
+	// The store's answers, as ProductMain takes them. Failure and cancel bring the buttons back at
+	// once (the result pages run at timeScale 0, where the countdown stands still).
+	public void OnEnable()
+	{
+		MyStoreKitEventHandler.purchaseFailedDo = MyStoreKitEventHandler.purchaseCancelDo = delegate() { waitToContinueCnt=0; buttonTextures[0].enabled=buttonTextures[1].enabled=true; loadingTexture.enabled=false; };
+		MyStoreKitEventHandler.purchaseUpdateDataDo = delegate(int idx) { HandlerSetPurchaseWork(); showPrePage(); };
+	}
+	
+	public void OnDisable()
+	{
+		MyStoreKitEventHandler.purchaseFailedDo = MyStoreKitEventHandler.purchaseCancelDo = null;
+		MyStoreKitEventHandler.purchaseUpdateDataDo = null;
 	}
 }

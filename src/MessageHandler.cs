@@ -120,6 +120,8 @@ public class MessageHandler : MonoBehaviour
 
 	public virtual void OnButtonOPEN()
 	{
+		if( msgType == Message_GCM_URL ) Application.OpenURL(gui_value.text);
+		OnButtonOK();
 	}
 
 	public virtual void OnButtonCANCEL()
@@ -192,6 +194,7 @@ public class MessageHandler : MonoBehaviour
 	public virtual void setGCMText( string message)
 	{
 		string[] parsed_message = parseGCMMessage(message);
+		int.TryParse(parsed_message[0], out msgType);
 
 		// Reads fields 1 to 3 only. A message with fewer than four "##"-separated fields throws
 		// IndexOutOfRangeException.

@@ -360,8 +360,7 @@ public class ProductMain : MonoBehaviour
 				waitToContinueCnt = 0;
 
 			        backTexture.enabled = true;
-			        if (isTimeUp)
-			            buyTexture.enabled = true;
+			        buyTexture.enabled = true;
 			        loadingTexture.enabled = false;
 			
 			        myStoreKit.nowProductQuantity();

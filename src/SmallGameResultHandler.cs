@@ -3,7 +3,6 @@ using System;
 using Paladin.GUI;
 using Paladin.Util;
 using Paladin.Language;
-using Paladin.Store;
 
 /**
  *	Description:

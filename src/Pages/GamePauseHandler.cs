@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Found beside GameControl by GameResultHandler.
+public class GamePauseHandler : MonoBehaviour
+{
+}

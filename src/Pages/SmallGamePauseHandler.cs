@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Found beside SmallGameControl by SmallGameResultHandler.
+public class SmallGamePauseHandler : MonoBehaviour
+{
+}
