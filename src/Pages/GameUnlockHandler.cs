@@ -1,14 +1,10 @@
 using UnityEngine;
-using Paladin.GUI;
-using Paladin.Util;
 
 // The pop-up telling a stage was unlocked, opened by GameResultHandler / SmallGameResultHandler.
 // While it shows the result page is paused (so it opens no other pop-up); [0] closes it, un-pauses
 // the result page and lets checkUnlockPopUp go on to the next unlocked stage.
-public class GameUnlockHandler : MonoBehaviour
+public class GameUnlockHandler : GamePage
 {
-	public GUITexture[] buttonTextures = new GUITexture[1];
-	private CustomButton[] pageButtons;
 	private GameResultHandler resultPage;
 	private SmallGameResultHandler smallResultPage;
 	// The unlocked stage: game mode index and stage, as the result page passed them.
@@ -16,12 +12,6 @@ public class GameUnlockHandler : MonoBehaviour
 	public int modeIndex;
 	[HideInInspector]
 	public int stage;
-
-	public virtual void Awake()
-	{
-		pageButtons = new CustomButton[buttonTextures.Length];
-		for( int i = 0; i < pageButtons.Length; i ++ ) pageButtons[i] = new CustomButton(buttonTextures[i]);
-	}
 
 	public virtual void setDisplayData( GameObject caller, OptionMode mode, int modeIndex, int stage )
 	{
@@ -31,9 +21,9 @@ public class GameUnlockHandler : MonoBehaviour
 		this.stage = stage;
 	}
 
-	public virtual void showPage( bool show )
+	public override void showPage( bool show )
 	{
-		gameObject.SetActiveRecursively(show);
+		base.showPage(show);
 		if( show ) setCallerPause(true);
 	}
 
@@ -43,15 +33,7 @@ public class GameUnlockHandler : MonoBehaviour
 		if( smallResultPage != null ) smallResultPage.setPause(pause);
 	}
 
-	public virtual void Update()
-	{
-		if( Utility.onBack_check() ) { OnButtonClose(); return; }
-		if( Utility.onButtonFocused_check(pageButtons[0], ConstParameter.COLOR_NORMAL, ConstParameter.COLOR_FOCUSED)
-			&& Utility.onButtonClicked_check(pageButtons[0], ConstParameter.COLOR_FOCUSED, ConstParameter.COLOR_CLICKED) )
-			OnButtonClose();
-	}
-
-	public virtual void OnButtonClose()
+	public override void OnButtonClose()
 	{
 		showPage(false);
 		setCallerPause(false);
