@@ -76,6 +76,39 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
+	public void Job18_SmallGame_updateResults_kills_accuracy_waves_stars_and_money()
+	{
+		SmallGameResultHandler r = null;
+		Build(() => {
+			Scenes.Obj("Player").tag = "Player";
+			Find("Player").AddComponent<InputControl>();
+			GameObject main = Scenes.Obj("Game");
+			main.AddComponent<SmallGameControl>().realWaveNumCnt = 3;
+			GameObject page = Scenes.Obj("Result");
+			r = page.AddComponent<SmallGameResultHandler>();
+			r.mainObject = main;
+			r.gameStoreObject = Pop<SmallGameStoreHandler>("StorePage");
+			r.gameUnlockObject = Pop<GameUnlockHandler>("UnlockPage");
+			r.buttonTextures = Texs(5, page);
+			r.nextButtonText = Scenes.Text("NextText", 780, 60, "", page);
+			r.stageTexts = Scenes.Text("StageText", 300, 600, "", page);
+			r.lineTexts = Texts(5, page);
+			r.argTexts = Texts(4, page);
+			r.scoreTexts = Texts(7, page);
+			r.starTexture = Texs(4, page);
+			r.localTextures = Texs(7, page);
+			r.newGUITextures = Texs(2, page);
+		});
+		r.updateResults(new int[] { 0, 6, 20, 0, 10, 0 }, false);
+		Assert.Equal(new[] { "20", "60%", "2" }, Array.ConvertAll(r.argTexts[..3], t => t.text));
+		Assert.Equal("10400", r.scoreTexts[3].text);
+		Assert.True(r.starTexture[1].enabled && !r.starTexture[2].enabled);
+		Assert.Equal("200 = 400", r.scoreTexts[6].text);
+		Assert.Equal(400, ConstInstance.getPlayerMoney());
+		Assert.Equal("1-2", r.nextButtonText.text);
+	}
+
+	[Fact]
 	public void Job19_Buttons_buy_ammo_by_touch_and_next_by_pad()
 	{
 		Win(1, 1);
