@@ -59,8 +59,6 @@ public class IAPData
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.AppendAllText(path, line + "\n");
 		}
-		ConstInstance.storeData(StoreDataType.PlayerInfo, false);
-		ConstInstance.storeData(StoreDataType.Product, false);
-		ConstInstance.writeFile();
+		ConstInstance.writeFile();	// writes every record
 	}
 }

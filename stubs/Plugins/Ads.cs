@@ -4,7 +4,6 @@ using UnityEngine;
 public static class AdBinding
 {
 	public static bool bannerShown;
-	static AdBinding() { bannerShown = false; }   // reset by re-running the type initializer
 
 	public static void createBanner() { bannerShown = true; Engine.Print("Ads: banner shown"); }
 

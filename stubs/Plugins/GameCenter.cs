@@ -4,7 +4,6 @@ using UnityEngine;
 public static class GameCenterBinding
 {
 	static bool signedIn;
-	static GameCenterBinding() { signedIn = false; }   // reset by re-running the type initializer
 
 	public static bool isGameCenterAvailable() { return true; }
 

@@ -6,7 +6,6 @@ public static class TapjoyBinding
 {
 	static int points;
 	static TapjoyWall wall;
-	static TapjoyBinding() { points = 0; wall = null; }   // reset by re-running the type initializer
 
 	public static void init(string appId, string appKey, bool initVideo, bool showEarnedPoint) { Engine.Print("Tapjoy: init " + appId); }
 

@@ -4,8 +4,7 @@ using UnityEngine;
 
 public static class iToolsBinding
 {
-	static int openTag;   // tag of the open alert, -1 none
-	static iToolsBinding() { openTag = -1; }
+	static int openTag = -1;   // tag of the open alert, -1 none
 
 	public static void createUIAlerView(int local, int tag, bool withCancel)
 	{
