@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 static class Program
@@ -51,11 +50,8 @@ static class Program
 	// Each enabled GUITexture and GUIText of an active object, in creation order.
 	static void Show()
 	{
-		// the stand-in keeps its components internal; the host reads them for this listing
-		var all = (List<Component>)typeof(Engine).GetField("components", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		foreach (Component c in all.ToArray()) {
-			GUIElement e = c as GUIElement;
-			if (e == null || !e.enabled || !e.gameObject.activeInHierarchy) continue;
+		foreach (GUIElement e in UnityEngine.Object.FindObjectsOfType(typeof(GUIElement))) {
+			if (!e.enabled) continue;
 			GUIText t = e as GUIText;
 			Color col = (t != null) ? t.material.color : ((GUITexture)e).color;
 			Rect r = e.GetScreenRect();

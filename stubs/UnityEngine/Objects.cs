@@ -30,9 +30,15 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
 		// the first live component of the type on an active object
 		public static Object FindObjectOfType(Type type) {
+			Object[] all = FindObjectsOfType(type);
+			return all.Length > 0 ? all[0] : null;
+		}
+		// the active components of the type, in creation order
+		public static Object[] FindObjectsOfType(Type type) {
+			List<Object> found = new List<Object>();
 			foreach (Component c in Engine.components)
-				if (!c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) return c;
-			return null;
+				if (!c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) found.Add(c);
+			return found.ToArray();
 		}
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
 	}
