@@ -6,10 +6,10 @@ using Xunit;
 // Jobs 18-20: the result page as a level's end shows it (timeScale 0), and the pop-up's paid path.
 public class ResultTests : GameTest
 {
-	static GameObject Pop<T>(string name) where T : MonoBehaviour
+	static GameObject Pop<T>(string name, params string[] more) where T : MonoBehaviour
 	{
 		GUITexture[] b;
-		GameObject page = Scenes.Page(name, out b, "Close");
+		GameObject page = Scenes.Page(name, out b, ["Close", .. more]);
 		typeof(T).GetField("buttonTextures").SetValue(page.AddComponent<T>(), b);
 		return page;
 	}
@@ -34,7 +34,7 @@ public class ResultTests : GameTest
 			r.gameStoreObject = Pop<GameStoreHandler>("StorePage");
 			r.gameStoreObject.GetComponent<GameStoreHandler>().resultObject = page;
 			r.gameUnlockObject = Pop<GameUnlockHandler>("UnlockPage");
-			r.gameRatingObject = Pop<GameRatingHandler>("RatingPage");
+			r.gameRatingObject = Pop<GameRatingHandler>("RatingPage", "Rate");
 			string[] names = { "TryAgain", "StoreButton", "BuyAmmo", "Quit", "Next" };
 			r.buttonTextures = Array.ConvertAll(names, n => Scenes.Tex(n, 20 + 190 * Array.IndexOf(names, n), 40, 170, 60, page));
 			r.nextButtonText = Scenes.Text("NextText", 780, 60, "", page);
@@ -125,8 +125,9 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_Unlock_pop_up_then_rating_pop_up()
+	public void Job20_Unlock_pop_up_then_rating_pop_up_and_Rate()
 	{
+		Menu();
 		ConstInstance.currentPassingCount = 1;
 		GameResultHandler r = Win(1, 3);
 		Engine.Run(1);
@@ -140,6 +141,15 @@ public class ResultTests : GameTest
 		Tap("Close");
 		Assert.False(r.isShowRatingPop);
 		Assert.Null(Get<GameRatingHandler>());
+		// Closed, it comes back after the next win; rated, it does not, also after a restart.
+		Win(1, 3);
+		Engine.Run(1);
+		Tap("Rate");
+		Assert.True(Printed("OpenURL: " + ConstInstance.webURL[3]));
+		Assert.Null(Get<GameRatingHandler>());
+		Assert.False(Win(1, 3).isShowRatingPop);
+		Restart();
+		Assert.False(Win(1, 3).isShowRatingPop);
 	}
 
 	[Fact]

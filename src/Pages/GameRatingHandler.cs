@@ -1,7 +1,9 @@
 using UnityEngine;
 
 // The rating pop-up GameResultHandler opens after enough Campaign wins. While it shows the result
-// page is paused; [0] closes it, clears the result page's isShowRatingPop and un-pauses it.
+// page is paused; [0] closes it, clears the result page's isShowRatingPop and un-pauses it; [1] rates:
+// opens the store review link (ConstInstance.webURL[3]), saves hasRatingBonus so the pop-up does not
+// come back, and closes it as [0] does.
 public class GameRatingHandler : GamePage
 {
 	private GameResultHandler resultPage;
@@ -15,6 +17,14 @@ public class GameRatingHandler : GamePage
 	{
 		base.showPage(show);
 		if( show && resultPage != null ) resultPage.setPause(true);
+	}
+
+	public override void OnButton( int i )
+	{
+		Application.OpenURL(ConstInstance.webURL[3]);
+		ConstInstance.hasRatingBonus = 1;
+		ConstInstance.storeData(StoreDataType.Rating, true);
+		OnButtonClose();
 	}
 
 	public override void OnButtonClose()
