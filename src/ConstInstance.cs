@@ -59,8 +59,8 @@ public static class ConstInstance
 		new string[] { "Stage_1", "Stage_2", "Stage_3", "Stage_4", "Stage_5" }
 	};
 
-	static int Mode() { return (int)gameMode; }
-	static int Cur(int m) { return mainLevelSelectIndex[m] * LevelData.Sub_Level_Count[m] + subLevelIndex[m]; }
+	static int modeIndex() { return (int)gameMode; }
+	static int levelIndex(int m) { return mainLevelSelectIndex[m] * LevelData.Sub_Level_Count[m] + subLevelIndex[m]; }
 	static Vector2 LevelOf(int m, int i)
 	{
 		int n = LevelData.Sub_Level_Count[m];
@@ -68,45 +68,45 @@ public static class ConstInstance
 	}
 	static string LevelString(Vector2 v) { return v == Vector2.zero ? string.Empty : (int)v.x + "-" + (int)v.y; }
 
-	public static Vector2 getCurrentLevel() { return LevelOf(Mode(), Cur(Mode())); }
+	public static Vector2 getCurrentLevel() { return LevelOf(modeIndex(), levelIndex(modeIndex())); }
 
 	// The level after the current one, once opened (updateLevelProgress); zero after the last.
 	public static Vector2 getNextLevel()
 	{
-		int m = Mode(), next = Cur(m) + 1;
+		int m = modeIndex(), next = levelIndex(m) + 1;
 		if (next >= LevelData.LevelCount(m) || next > playerInfo.progress[m]) return Vector2.zero;
 		return LevelOf(m, next);
 	}
 
 	public static void setLevelIndex(Vector2 level)
 	{
-		mainLevelSelectIndex[Mode()] = (int)level.x - 1;
-		subLevelIndex[Mode()] = (int)level.y - 1;
+		mainLevelSelectIndex[modeIndex()] = (int)level.x - 1;
+		subLevelIndex[modeIndex()] = (int)level.y - 1;
 	}
 
 	public static string getCurrentLevelString() { return LevelString(getCurrentLevel()); }
 	public static string getNextLevelString() { return LevelString(getNextLevel()); }
 
 	// A stage (from 1) is playable when it is free or all stages were bought.
-	public static bool VersionLevelCheck(int stage) { return stage <= LevelData.Free_Stage_Count[Mode()] || GetIsPassAllStages(); }
+	public static bool VersionLevelCheck(int stage) { return stage <= LevelData.Free_Stage_Count[modeIndex()] || GetIsPassAllStages(); }
 	public static bool GetIsPassAllStages() { return playerInfo.passAllStages; }
 	public static bool GetCanBuyButton() { return !GetIsPassAllStages(); }	// the full game can still be bought
 
 	// Stars 0-3: one per threshold of the mode reached; keeps the level's best.
 	public static int updateEvaluateLevel(int value)
 	{
-		int m = Mode(), n = 0;
+		int m = modeIndex(), n = 0;
 		foreach (int t in LevelData.Star_Threshold[m]) if (value >= t) n++;
 		int[] s = playerInfo.stars[m];
-		if (n > s[Cur(m)]) s[Cur(m)] = n;
+		if (n > s[levelIndex(m)]) s[levelIndex(m)] = n;
 		return n;
 	}
 
 	// Keeps and returns the level's best score.
 	public static int updateBestScore(int score)
 	{
-		int[] b = playerInfo.bestScore[Mode()];
-		int c = Cur(Mode());
+		int[] b = playerInfo.bestScore[modeIndex()];
+		int c = levelIndex(modeIndex());
 		if (score > b[c]) b[c] = score;
 		return b[c];
 	}
@@ -118,7 +118,7 @@ public static class ConstInstance
 	public static int[] updateLevelProgress()
 	{
 		int[] r = { -1, -1, -1, 0 };
-		int m = Mode(), next = Cur(m) + 1;
+		int m = modeIndex(), next = levelIndex(m) + 1;
 		if (next >= LevelData.LevelCount(m)) return r;
 		bool otherStage = (int)LevelOf(m, next).x != mainLevelSelectIndex[m] + 1;
 		if (otherStage) r[3] = 1;
@@ -304,36 +304,36 @@ public static class ConstInstance
 		PlayerInfo p = info;
 		if (type == StoreDataType.PlayerInfo)
 		{
-			p.money = I("money", p.money, toSave);
-			p.freeBullet = I("freeBullet", p.freeBullet ? 1 : 0, toSave) == 1;
-			p.freeGrenade = I("freeGrenade", p.freeGrenade ? 1 : 0, toSave) == 1;
-			p.passAllStages = I("passAllStages", p.passAllStages ? 1 : 0, toSave) == 1;
-			A("progress", p.progress, toSave);
+			p.money = copyInt("money", p.money, toSave);
+			p.freeBullet = copyInt("freeBullet", p.freeBullet ? 1 : 0, toSave) == 1;
+			p.freeGrenade = copyInt("freeGrenade", p.freeGrenade ? 1 : 0, toSave) == 1;
+			p.passAllStages = copyInt("passAllStages", p.passAllStages ? 1 : 0, toSave) == 1;
+			copyIntArray("progress", p.progress, toSave);
 			for (int m = 0; m < LevelData.Mode_Count; m++)
 			{
-				A("stars" + m, p.stars[m], toSave);
-				A("bestScore" + m, p.bestScore[m], toSave);
+				copyIntArray("stars" + m, p.stars[m], toSave);
+				copyIntArray("bestScore" + m, p.bestScore[m], toSave);
 			}
-			p.giftNumber = I("giftNumber", p.giftNumber, toSave);
+			p.giftNumber = copyInt("giftNumber", p.giftNumber, toSave);
 			if (toSave) save["giftDay"] = p.giftDay;
 			else if (save.ContainsKey("giftDay")) p.giftDay = save["giftDay"];
-			p.kills = I("kills", p.kills, toSave);
-			p.wins = I("wins", p.wins, toSave);
-			p.bestTime = I("bestTime", p.bestTime, toSave);
+			p.kills = copyInt("kills", p.kills, toSave);
+			p.wins = copyInt("wins", p.wins, toSave);
+			p.bestTime = copyInt("bestTime", p.bestTime, toSave);
 		}
 		else if (type == StoreDataType.Product)
 		{
-			product = I("initProduct", product, toSave);
-			purchased = I("purchaseProductData", purchased, toSave);
+			product = copyInt("initProduct", product, toSave);
+			purchased = copyInt("purchaseProductData", purchased, toSave);
 		}
 		else
 		{
-			passingCount = I("currentPassingCount", passingCount, toSave);
-			ratingBonus = I("hasRatingBonus", ratingBonus, toSave);
+			passingCount = copyInt("currentPassingCount", passingCount, toSave);
+			ratingBonus = copyInt("hasRatingBonus", ratingBonus, toSave);
 		}
 	}
 
-	static int I(string key, int v, bool toSave)
+	static int copyInt(string key, int v, bool toSave)
 	{
 		string s;
 		if (toSave) save[key] = v.ToString();
@@ -341,7 +341,7 @@ public static class ConstInstance
 		return v;
 	}
 
-	static void A(string key, int[] a, bool toSave)
+	static void copyIntArray(string key, int[] a, bool toSave)
 	{
 		string s;
 		if (toSave) save[key] = string.Join(",", a);

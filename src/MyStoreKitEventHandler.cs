@@ -56,7 +56,8 @@ public class MyStoreKitEventHandler : MonoBehaviour
 
 	void purchaseFailed(string productId, string error)
 	{
-		Debug.Log("Purchase failed: " + productId + " (" + error + ")");
+		if(Debug.isDebugBuild)
+			Debug.Log("Purchase failed: " + productId + " (" + error + ")");
 		purchaseFailedDo?.Invoke();
 	}
 
@@ -100,7 +101,8 @@ public class MyStoreKitEventHandler : MonoBehaviour
 
 	public void setBuyFailedInfo()
 	{
-		Debug.Log("The purchase could not be completed.");
+		if(Debug.isDebugBuild)
+			Debug.Log("The purchase could not be completed.");
 	}
 
 	public void restoreComplatedTransactions()

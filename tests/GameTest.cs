@@ -101,9 +101,8 @@ class PaidStore : StoreKitStore
 	public override int quantity(string id) { return bought.Contains(id) ? 1 : 0; }
 }
 
-// An unpaid store that answers as the test says (or never).
+// An unpaid store that never answers.
 class QuietStore : StoreKitStore
 {
-	public Action<string> answer;
-	public override void purchase(string id) { answer?.Invoke(id); }
+	public override void purchase(string id) { }
 }

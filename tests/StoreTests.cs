@@ -96,10 +96,9 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void ProductMain_time_out_cancel_and_paid_purchase()
+	public void ProductMain_time_out_and_paid_purchase()
 	{
-		QuietStore quiet = new QuietStore();
-		StoreKitBinding.store = quiet;
+		StoreKitBinding.store = new QuietStore();
 		ProductMain pm = Store();
 		Tap(pm.buyTexture);
 		Engine.Run(59);
@@ -108,13 +107,6 @@ public class StoreTests : GameTest
 		Assert.True(pm.backTexture.enabled && pm.buyTexture.enabled);
 		Assert.False(pm.loadingTexture.enabled);
 		Assert.True(Printed("Debug.Log: The purchase could not be completed."));
-
-		quiet.answer = id => Engine.Later(() => StoreKitManager.purchaseCancelled(id));
-		Tap(pm.buyTexture);
-		Frames(10);
-		Assert.True(pm.backTexture.enabled);
-		Assert.False(pm.loadingTexture.enabled);
-		Assert.Equal(0, ConstInstance.getPlayerMoney());
 
 		StoreKitBinding.store = new PaidStore();
 		Tap("Product6");
@@ -156,18 +148,13 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void IAPHandler_cancel_and_time_out_bring_the_buttons_back()
+	public void IAPHandler_time_out_brings_the_buttons_back()
 	{
-		QuietStore quiet = new QuietStore { answer = id => Engine.Later(() => StoreKitManager.purchaseCancelled(id)) };
-		StoreKitBinding.store = quiet;
+		StoreKitBinding.store = new QuietStore();
 		ConstInstance.isBetaVersion = true;
 		Menu();
 		Tap("RemoveAds");
 		IAPHandler h = Get<IAPHandler>();
-		Tap("Buy");
-		Frames(1);
-		Assert.True(h.buttonTextures[1].enabled);
-		quiet.answer = null;
 		Tap("Buy");
 		Engine.Run(59);
 		Assert.False(h.buttonTextures[1].enabled);

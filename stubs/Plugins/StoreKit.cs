@@ -17,8 +17,6 @@ public static class StoreKitBinding
 
 	public static void requestProductData(string[] productIds) { Engine.Print("StoreKit: product data requested for " + string.Join(", ", productIds)); }
 
-	public static bool canMakePayments() { return true; }
-
 	// True = the request is taken; the answer comes through StoreKitManager.
 	public static bool purchaseProduct(string productId)
 	{
@@ -42,10 +40,9 @@ public static class StoreKitManager
 	public static event Action<string> purchaseSucceededEvent;
 	public static event Action<string, string> purchaseFailedEvent;
 	public static event Action<string> purchaseCancelledEvent;
-	public static event Action restoreFinishedEvent;
 
 	public static void purchaseSucceeded(string id) { Engine.Print("StoreKit: purchase succeeded " + id); purchaseSucceededEvent?.Invoke(id); }
 	public static void purchaseFailed(string id, string error) { Engine.Print("StoreKit: purchase failed " + id + ": " + error); purchaseFailedEvent?.Invoke(id, error); }
 	public static void purchaseCancelled(string id) { Engine.Print("StoreKit: purchase cancelled " + id); purchaseCancelledEvent?.Invoke(id); }
-	public static void restoreFinished() { Engine.Print("StoreKit: restore finished, nothing restored"); restoreFinishedEvent?.Invoke(); }
+	public static void restoreFinished() { Engine.Print("StoreKit: restore finished, nothing restored"); }
 }

@@ -3,24 +3,20 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 
-	public class Texture : Object {
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture {
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Font : Object { }
 
 	public class Material : Object {
-		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public void SetTextureOffset(string property, Vector2 offset) { offsets[property] = offset; }
-		public void SetTextureScale(string property, Vector2 scale) { scales[property] = scale; }
+		public void SetTextureScale(string property, Vector2 scale) { }	// nothing is drawn: the scale is not kept
 		public Vector2 GetTextureOffset(string property) { return offsets.TryGetValue(property, out Vector2 v) ? v : Vector2.zero; }
-		public Vector2 GetTextureScale(string property) { return scales.TryGetValue(property, out Vector2 v) ? v : Vector2.one; }
 	}
 
 	public class Renderer : Component {
@@ -56,7 +52,6 @@ namespace UnityEngine {
 		public string text = "";
 		public Color color = Color.white;
 		public Vector2 pixelOffset;
-		public int fontSize;
 		public Font font;
 		public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
 		// 10 px per character of the longest line, 20 px per line
@@ -91,12 +86,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public float volume = 1;
 		public bool loop;
-		// playing from Play or PlayOneShot until Stop
+		// playing from Play on
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { isPlaying = true; }
 	}
 }

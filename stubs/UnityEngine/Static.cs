@@ -7,7 +7,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
@@ -15,7 +14,6 @@ namespace UnityEngine {
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float dt) {
-			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			realtimeSinceStartup += dt;
 			time += deltaTime;
@@ -23,27 +21,23 @@ namespace UnityEngine {
 			frameCount++;
 		}
 		internal static void Reset() {
-			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0;
+			deltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0;
 			timeScale = 1;
 			frameCount = 0;
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 
 	public struct Touch {
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 		public float deltaTime { get; internal set; }
-		public int tapCount { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
 	public enum KeyCode {
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319,
-		JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton3 = 333
+		Escape = 27, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, JoystickButton0 = 330
 	}
 
 	// fed by Engine.Tap / Engine.PressKey
@@ -51,44 +45,37 @@ namespace UnityEngine {
 		internal static readonly Queue<Vector2> taps = new Queue<Vector2>();
 		internal static readonly List<KeyCode> pressed = new List<KeyCode>();
 		static Touch[] now = new Touch[0];
-		static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		static bool mouseDown, mouseHeld, mouseUp;
+		static HashSet<KeyCode> down = new HashSet<KeyCode>();
+		static bool mouseHeld, mouseUp;
 
 		public static int touchCount { get { return now.Length; } }
 		public static Touch GetTouch(int index) { return now[index]; }
-		public static Touch[] touches { get { return (Touch[])now.Clone(); } }
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool anyKeyDown { get { return down.Count > 0 || mouseDown; } }
 
 		// a tap: Began (mouse down) on one frame, Ended (mouse up) on the next
 		internal static void Advance(float dt) {
-			up = down;
 			down = new HashSet<KeyCode>(pressed);
 			pressed.Clear();
-			mouseDown = mouseHeld = mouseUp = false;
+			mouseHeld = mouseUp = false;
 			if (now.Length > 0 && now[0].phase == TouchPhase.Began) {
-				now = new[] { new Touch { position = now[0].position, deltaTime = dt, tapCount = 1, phase = TouchPhase.Ended } };
+				now = new[] { new Touch { position = now[0].position, deltaTime = dt, phase = TouchPhase.Ended } };
 				mouseUp = true;
 			} else if (taps.Count > 0) {
 				Vector2 p = taps.Dequeue();
-				now = new[] { new Touch { position = p, deltaTime = dt, tapCount = 1, phase = TouchPhase.Began } };
+				now = new[] { new Touch { position = p, deltaTime = dt, phase = TouchPhase.Began } };
 				mousePosition = p;
-				mouseDown = mouseHeld = true;
+				mouseHeld = true;
 			} else now = new Touch[0];
 		}
 		internal static void Reset() {
 			taps.Clear();
 			pressed.Clear();
 			down.Clear();
-			up.Clear();
 			now = new Touch[0];
-			mouseDown = mouseHeld = mouseUp = false;
+			mouseHeld = mouseUp = false;
 			mousePosition = Vector3.zero;
 		}
 	}
@@ -102,12 +89,11 @@ namespace UnityEngine {
 		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
 	}
 
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+	public enum DeviceOrientation { LandscapeRight }
 
 	public static class Application {
 		internal static string level = "";
 		public static RuntimePlatform platform { get { return Engine.Platform; } }
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		public static string persistentDataPath { get { Directory.CreateDirectory(Engine.DataPath); return Engine.DataPath; } }
 		public static string loadedLevelName { get { return level; } }
 		// both take effect at the end of the frame
@@ -126,7 +112,6 @@ namespace UnityEngine {
 	public static class Debug {
 		public static bool isDebugBuild { get { return Engine.DebugBuild; } }
 		public static void Log(object message) { Engine.Print("Debug.Log: " + message); }
-		public static void LogWarning(object message) { Engine.Print("Debug.LogWarning: " + message); }
 		public static void LogError(object message) { Engine.Print("Debug.LogError: " + message); }
 	}
 
