@@ -126,7 +126,7 @@ public class AnimatedCameraMask : MonoBehaviour {
 				    thisTransform.position = Vector3.Lerp( endPosition, oriPosition, passTime/aniVibraTime );
 				
 				// The mask hides once its own time ends, even while the shake is still running.
-				if( passTime > aniMaskTime )
+				if( passTime > aniMaskTime && maskRenderer )
 					maskRenderer.enabled = false;
 	        }
 	        else{

@@ -16,8 +16,8 @@ public class DynamicAdjustGUITexture : MonoBehaviour {
         // An empty array leaves the inset untouched.
         if (textureRect.Length == 0) return;
 
-		// Native heights of 768 or more use entry 1; lower heights use entry 0.
-		if ( ScreenParameter.getNativeScreenHeight() >= 768 )
+		// Native heights of 768 or more use entry 1 when there is one; otherwise entry 0.
+		if ( ScreenParameter.getNativeScreenHeight() >= 768 && textureRect.Length > ID_1024_768 )
 			this.gameObject.guiTexture.pixelInset = textureRect[ID_1024_768];
 		else	//if is low res, use custom size
 			this.gameObject.guiTexture.pixelInset = textureRect[ID_960_640];			

@@ -51,7 +51,7 @@ public class DynamicAssignGUITexture : MonoBehaviour {
     public virtual void  SetOtherTexture()
     {	
         // Only entry 1 of guiTexturesOther is used, and a null entry is skipped.
-        if (guiTexturesOther.Length == 0) return;
+        if (guiTexturesOther.Length <= ID_IOS) return;
 
         if (guiTexturesOther[ID_IOS] != null) this.gameObject.guiTexture.texture = guiTexturesOther[ID_IOS];
     }

@@ -131,7 +131,7 @@ public class GameResultHandler : MonoBehaviour
 		{
 			this.lineTexts[j].enabled = (ConstInstance.buildLocal == Local.en_US);
 		}
-		for (int k = 0; k < this.lineTexts.Length; k++)
+		for (int k = 0; k < this.localTextures.Length; k++)
 		{
 			this.localTextures[k].enabled = (ConstInstance.buildLocal != Local.en_US);
 		}
@@ -193,7 +193,7 @@ public class GameResultHandler : MonoBehaviour
 			return;
 		}
 		this.isShowAD = isShow;
-		if (this.AdMobObject == null)
+		if (this.AdMobObject == null && RuntimeServices.EqualityOperator(isShow, true))
 		{
 			this.AdMobObject = ConstInstance.CreateADGameObject(DeviceOrientation.LandscapeRight, 0, 1, 1, 2, 0, 0);
 		}

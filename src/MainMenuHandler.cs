@@ -155,8 +155,8 @@ public class MainMenuHandler : MonoBehaviour {
 			ConstInstance.isUseXPlay = false;
 			ConstInstance.isUseXUI = false;
 		}
-		// Kind 1, index 5 is slot 11, which is GAMESTART in row 0 of xplayIdList.
-		InitXPlayUI(1,5);
+		// GAMESTART's slot: kind 1, index 5 (slot 11) in row 0, index 4 (slot 10) in the ko_KR row.
+		InitXPlayUI(1,xplayFocusedList[koreaIdx][MENU_ID_GAMESTART][0]);
 		
 		if(licenseInfo_BG != null)licenseInfo_BG.enabled = false;
 		if(licenseInfo_Text != null)licenseInfo_Text.enabled = false;
@@ -437,11 +437,11 @@ public class MainMenuHandler : MonoBehaviour {
 			new int[]{MENU_ID_RESET,MENU_ID_RESTORE,MENU_ID_REMOVEADS,MENU_ID_GAMECENTER,MENU_ID_GREE,MENU_ID_GAMEHELP,MENU_ID_GAMEEXIT,MENU_ID_MORECASH,MENU_ID_MOREGAME,MENU_ID_GAMEWEB,MENU_ID_GAMEOPTION,MENU_ID_GAMESTART},//[0] 共通
 			new int[]{MENU_ID_RESTORE,MENU_ID_REMOVEADS,MENU_ID_GREE,MENU_ID_GAMEOPTION,MENU_ID_GAMEWEB,MENU_ID_GAMEEXIT,MENU_ID_MORECASH,MENU_ID_MOREGAME,MENU_ID_GAMECENTER,MENU_ID_GAMEHELP,MENU_ID_GAMESTART}
 		};
-		// Indexed by menu id, each pair is {index, kind}. In row 0 each pair points back to the
-		// slot holding that id. new int[2] gives {0,0}, which is Reset's slot.
+		// Indexed by menu id, each pair is {index, kind} and points back to the slot holding that
+		// id in the same row. new int[2] gives {0,0}: Reset's slot in row 0, Restore's in ko_KR.
 		xplayFocusedList = new int[][][]{
 			new int[][]{new int[]{5,1},new int[]{4,1},new int[]{5,0},new int[]{4,0},new int[]{3,0},new int[]{0,1},new int[]{3,1},new int[]{2,0},new int[]{1,1},new int[]{2,1},new int[]{1,0},new int[2]},//共通
-			new int[][]{new int[]{5,1},new int[]{4,0},new int[]{4,1},new int[]{3,0},new int[]{3,1},new int[]{0,1},new int[]{5,0},new int[]{2,0},new int[]{1,1},new int[]{2,1},new int[]{1,0},new int[2]}
+			new int[][]{new int[]{4,1},new int[]{3,0},new int[]{3,1},new int[]{2,0},new int[]{2,1},new int[]{5,0},new int[]{4,0},new int[]{1,0},new int[]{0,1},new int[]{1,1},new int[2],new int[2]}
 		};
 	}
 	

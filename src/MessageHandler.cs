@@ -155,7 +155,7 @@ public class MessageHandler : MonoBehaviour
 
 		MessageIndex = MessageIndex % MaxMessageCount;
 
-		MessageCount ++;
+		if( MessageCount < MaxMessageCount ) MessageCount ++;
 		hasNewMessage = true;
 	}
 

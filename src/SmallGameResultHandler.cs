@@ -102,7 +102,7 @@ public class SmallGameResultHandler: MonoBehaviour
 			// place.
 			lineTexts[i].enabled = ( ConstInstance.buildLocal == Local.en_US );
 		}
-		for( int i = 0; i < lineTexts.Length; ++i )
+		for( int i = 0; i < localTextures.Length; ++i )
 			localTextures[i].enabled = !( ConstInstance.buildLocal == Local.en_US ); 
 		// The gap between a label and its value, scaled to the screen width.
 		textOffset = ( ConstInstance.buildLocal != Local.en_US ) ? 8 : 16;
@@ -152,7 +152,7 @@ public class SmallGameResultHandler: MonoBehaviour
 		isShowAD = isShow;
 		// Unity reports a destroyed object as null, so showing the ad after hiding it creates a
 		// new banner.
-		if( AdMobObject == null )
+		if( AdMobObject == null && object.Equals( isShow, true ) )
 			AdMobObject = ConstInstance.CreateADGameObject( 
 			                    DeviceOrientation.LandscapeRight,
 			                    0,

@@ -112,6 +112,17 @@ public class MenuTests : GameTest
 		Key(KeyCode.JoystickButton0);
 		Assert.True(m.getPause());
 		Assert.NotNull(Find("OptionPage"));
+		// ko_KR: the row has no Reset; the start and a return from a page focus the right button.
+		Restart();
+		Engine.Platform = RuntimePlatform.WindowsEditor;
+		ConstInstance.buildLocal = Local.ko_KR;
+		Menu();
+		ui = ConstInstance.GetXPlayUIObject();
+		Assert.Equal((1, 4), (ui.Kind, ui.Index));
+		Tap("Option");
+		Key(KeyCode.Escape);
+		Key(KeyCode.JoystickButton0);
+		Assert.NotNull(Find("OptionPage"));
 	}
 
 	[Fact]

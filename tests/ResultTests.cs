@@ -18,7 +18,9 @@ public class ResultTests : GameTest
 	static GUIText[] Texts(int n, GameObject p) { GUIText[] a = new GUIText[n]; for (int i = 0; i < n; i++) a[i] = Scenes.Text("L", 0, 0, "", p); return a; }
 
 	// The page at the end of level (stage, sub) won with 10 hurts, 8 hits of 10 shots, 5 kills, 500 bonus, 40 coins.
-	static GameResultHandler Win(int stage, int sub, Texture buyFullGame = null)
+	static GameResultHandler Win(int stage, int sub, Texture buyFullGame = null) { return Show(Page(buyFullGame), stage, sub); }
+
+	static GameResultHandler Page(Texture buyFullGame = null)
 	{
 		GameResultHandler r = null;
 		Build(() => {
@@ -48,6 +50,11 @@ public class ResultTests : GameTest
 			r.newGUITextures = Texs(2, page);
 			r.btnBuyFullGame = buyFullGame;
 		});
+		return r;
+	}
+
+	static GameResultHandler Show(GameResultHandler r, int stage, int sub)
+	{
 		Time.timeScale = 0;
 		ConstInstance.setLevelIndex(new Vector2(stage, sub));
 		r.updateResults(new int[] { 10, 8, 5, 0, 10, 500, 40 }, false);
@@ -61,7 +68,12 @@ public class ResultTests : GameTest
 	[Fact]
 	public void Job18_updateResults_scores_stars_best_coins_next_progress_and_save()
 	{
-		GameResultHandler r = Win(1, 1);
+		// Hidden while the level runs, the page makes no ad object; shown, it makes one.
+		GameResultHandler r = Page();
+		r.showGameResult(false);
+		Assert.Equal(0, Count("Ads: ad object created"));
+		Show(r, 1, 1);
+		Assert.Equal(1, Count("Ads: ad object created"));
 		Assert.Equal("Stage 1-1", r.stageTexts.text);
 		Assert.Equal("80%", r.argTexts[1].text);
 		Assert.Equal(new[] { "9000", "8000", "500", "17500", "Best Score: 17500" }, Array.ConvertAll(r.scoreTexts[..5], t => t.text));
@@ -99,6 +111,8 @@ public class ResultTests : GameTest
 			r.localTextures = Texs(7, page);
 			r.newGUITextures = Texs(2, page);
 		});
+		r.showGameResult(false);
+		Assert.Equal(0, Count("Ads: ad object created"));
 		r.updateResults(new int[] { 0, 6, 20, 0, 10, 0 }, false);
 		Assert.Equal(new[] { "20", "60%", "2" }, Array.ConvertAll(r.argTexts[..3], t => t.text));
 		Assert.Equal("10400", r.scoreTexts[3].text);
