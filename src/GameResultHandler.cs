@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 using Paladin.GUI;
 using Paladin.Util;
 using Paladin.Language;
@@ -188,16 +187,16 @@ public class GameResultHandler : MonoBehaviour
 	{
 		// The ad object is created or destroyed only when the requested state changes. Repeated
 		// calls with the same value do nothing.
-		if (RuntimeServices.EqualityOperator(this.isShowAD, isShow))
+		if (object.Equals(this.isShowAD, isShow))
 		{
 			return;
 		}
 		this.isShowAD = isShow;
-		if (this.AdMobObject == null && RuntimeServices.EqualityOperator(isShow, true))
+		if (this.AdMobObject == null && object.Equals(isShow, true))
 		{
 			this.AdMobObject = ConstInstance.CreateADGameObject(DeviceOrientation.LandscapeRight, 0, 1, 1, 2, 0, 0);
 		}
-		else if (RuntimeServices.EqualityOperator(isShow, false) && this.AdMobObject != null)
+		else if (object.Equals(isShow, false) && this.AdMobObject != null)
 		{
 			// A destroyed Unity object compares equal to null, so a later call with true creates a
 			// new ad object.
@@ -252,7 +251,7 @@ public class GameResultHandler : MonoBehaviour
 				keyboardState = this.xplayInput.GetKeyboardState();
 			}
 			int previousIndex;
-			if (!RuntimeServices.EqualityOperator(this.xplayUI, null))
+			if (this.xplayUI != null)
 			{
 				this.xplayUI.ShowEffect(keyboardState);
 				if (Utility.onXBtn_check())
@@ -456,7 +455,7 @@ public class GameResultHandler : MonoBehaviour
 								this.lastFingerId = touch.fingerId;
 								this.lastFocusId = j;
 							}
-							if (!RuntimeServices.EqualityOperator(this.xplayUI, null))
+							if (this.xplayUI != null)
 							{
 								// Each xplayFocusedList entry is {Index, Kind}, while
 								// SetShowEffectObject takes (Kind, Index). Entry j must match the
@@ -796,7 +795,7 @@ public class GameResultHandler : MonoBehaviour
 	public virtual void  OnButtonPlay()
 	{
 		this.isPause = true;
-		if (!RuntimeServices.EqualityOperator(this.xplayUI, null))
+		if (this.xplayUI != null)
 		{
 			this.xplayUI.Release();
 		}
@@ -834,7 +833,7 @@ public class GameResultHandler : MonoBehaviour
 	public virtual void  OnButtonQuit()
 	{
 		this.isPause = true;
-		if (!RuntimeServices.EqualityOperator(this.xplayUI, null))
+		if (this.xplayUI != null)
 		{
 			this.xplayUI.Release();
 		}
@@ -857,7 +856,7 @@ public class GameResultHandler : MonoBehaviour
 	public virtual void  OnButtonStore()
 	{
 		this.isPause = true;
-		if (!RuntimeServices.EqualityOperator(this.xplayUI, null))
+		if (this.xplayUI != null)
 		{
 			this.xplayUI.Release();
 		}
@@ -870,7 +869,7 @@ public class GameResultHandler : MonoBehaviour
 	public virtual void  InitUI()
 	{
 		bool value = true;
-		if (!RuntimeServices.EqualityOperator(this.xplayUI, null))
+		if (this.xplayUI != null)
 		{
 			this.xplayUI.Init();
 			for (int i = 0; i < this.buttonTextures.Length; i++)

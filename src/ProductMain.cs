@@ -4,10 +4,6 @@ using Paladin.GUI;
 using System.Collections;
 using System.Collections.Generic;
 
-using UnityScript.Lang;
-
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class ProductMain : MonoBehaviour
 {
@@ -238,7 +234,7 @@ public class ProductMain : MonoBehaviour
 
 		// Pad layout: kind 0 index 0 is back, kind 1 indexes 1..n are visible products in display
 		// order, kind 2 index 9 is buy.
-		if (!RuntimeServices.EqualityOperator (xplayUI, null)) {
+		if (xplayUI != null) {
 						xplayUI.Init ();
 						xplayUI.Add (backTexture.gameObject, 0, 0);
 						int _idx = 0;
@@ -413,7 +409,7 @@ public class ProductMain : MonoBehaviour
 		
 		bool xplayState = true;
 		if (xplayInput != null)		xplayState = xplayInput.GetKeyboardState();
-        if (RuntimeServices.EqualityOperator(xplayUI, null) == false)
+        if (xplayUI != null)
         {
 		    int _idx = 0;
 		    int _ui_idx = 0;
@@ -820,7 +816,7 @@ public class ProductMain : MonoBehaviour
 	    if (Utility.onButtonFocused_check(backButton, ConstParameter.COLOR_NORMAL, ConstParameter.COLOR_FOCUSED))
 	    {
 		    // Touch or mouse focus on back moves the pad highlight there too.
-		    if(!RuntimeServices.EqualityOperator(xplayUI, null) && waitToContinueCnt == 0)
+		    if(xplayUI != null && waitToContinueCnt == 0)
 		    {
 				if (xplayUI.Index != 0 || xplayUI.Kind != 0)
 				{
@@ -839,7 +835,7 @@ public class ProductMain : MonoBehaviour
         {
             if (Utility.onButtonFocused_check(buyButton, ConstParameter.COLOR_NORMAL, ConstParameter.COLOR_FOCUSED))
             {
-				if(!RuntimeServices.EqualityOperator(xplayUI, null) && waitToContinueCnt == 0 && xplayUI.CheckObjectEnable(2, 9))
+				if(xplayUI != null && waitToContinueCnt == 0 && xplayUI.CheckObjectEnable(2, 9))
 				{
 					if (xplayUI.Index != 9 || xplayUI.Kind != 2)
 					{
@@ -863,7 +859,7 @@ public class ProductMain : MonoBehaviour
     {
 		PlaySound(3);
 
-		if (!RuntimeServices.EqualityOperator (xplayUI, null))
+		if (xplayUI != null)
 			xplayUI.Release ();
 
 		// MainMenu loads directly through GetSceneVersion. Other scenes fade out over 0.5 seconds.
@@ -881,7 +877,7 @@ public class ProductMain : MonoBehaviour
         buttonIndex = idx;
         // Slot 0 and owned items never show the buy button.
         buyTexture.enabled = ((idx != 0 && !hasBuy) ? true : false);
-		if (RuntimeServices.EqualityOperator(xplayUI, null) == false)
+		if (xplayUI != null)
 		{
     	         // This only enables the pad's buy entry. Disabling happens in OnButtonBuy's
     	         // callers' paths and in checkUIFunctionHave.
@@ -1088,7 +1084,7 @@ public class ProductMain : MonoBehaviour
     // set UI Focused Setting
     public void setUIFunctionFocused(int _idx)
     {
-	    if(!RuntimeServices.EqualityOperator(xplayUI, null) && waitToContinueCnt == 0)
+	    if(xplayUI != null && waitToContinueCnt == 0)
 	    {
         	int _ui_idx = getUIIndex(_idx);
 	    	if (_ui_idx == -1) return;
@@ -1110,7 +1106,7 @@ public class ProductMain : MonoBehaviour
     {
         int _useboughts = 0;
         int _itemValueBoughts = 0;
-        if (!RuntimeServices.EqualityOperator(xplayUI, null))
+        if (xplayUI != null)
         {
             if (productObject[_idx].activeSelf && productScript[_idx].isHave)
             {
@@ -1148,7 +1144,7 @@ public class ProductMain : MonoBehaviour
         // 다 구매했으면...
         if (_useboughts == useIconNumber)
         {
-		    if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		    if(xplayUI != null)
 		    {
                 xplayUI.SetShowEffectObject(0, 0);
                 xplayUI.SetObjectMaxIndex(xplayUI.Kind);
