@@ -136,7 +136,7 @@ public class GameResultHandler : MonoBehaviour
 		}
 		// The gap in pixels between a label and its value is 8 for localized image labels and 16
 		// for en_US text, scaled to the screen width.
-		this.textOffset = (float)((ConstInstance.buildLocal != Local.en_US) ? 8 : 16);
+		this.textOffset = (ConstInstance.buildLocal != Local.en_US) ? 8 : 16;
 		this.textOffset *= ScreenParameter.getCurrentScaleX();
 	}
 	
@@ -479,32 +479,31 @@ public class GameResultHandler : MonoBehaviour
 									{
 										Debug.Log("GameResultHandler button click = " + j);
 									}
-									int clickedIndex = j;
-									if (clickedIndex == 0)
+									if (j == 0)
 									{
 										this.OnButtonTryAgain();
 									}
 									else
 									{
-										if (clickedIndex == 1)
+										if (j == 1)
 										{
 											this.OnButtonStore();
 										}
 										else
 										{
-											if (clickedIndex == 2)
+											if (j == 2)
 											{
 												this.OnButtonBuyBullet(j);
 											}
 											else
 											{
-												if (clickedIndex == 3)
+												if (j == 3)
 												{
 													this.OnButtonQuit();
 												}
 												else
 												{
-													if (clickedIndex == 4)
+													if (j == 4)
 													{
 														this.OnButtonPlay();
 													}
@@ -883,7 +882,7 @@ public class GameResultHandler : MonoBehaviour
 			}
 			this.xplayUI.Add(this.buttonTextures[0].gameObject, 0, 0);
 			this.xplayUI.Add(this.buttonTextures[1].gameObject, 0, 1);
-			this.xplayUI.Add(this.buttonTextures[2].gameObject, 0, 2, this.buttonTextures[2].color == ConstParameter.COLOR_DISABLED ? false : true);
+			this.xplayUI.Add(this.buttonTextures[2].gameObject, 0, 2, this.buttonTextures[2].color != ConstParameter.COLOR_DISABLED);
 			this.xplayUI.Add(this.buttonTextures[3].gameObject, 1, 0);
 			this.xplayUI.Add(this.buttonTextures[4].gameObject, 1, 1, this.buttonTextures[4].enabled);
 			this.xplayUI.SetObjectMaxKind();

@@ -294,7 +294,7 @@ public class MainMenuHandler : MonoBehaviour {
 			if(Utility.onXBtn_check()){
 				// This reverses the slot layout from InitXPlayUI: kind 1 slots start at 6.
 				// Example: kind 1, index 5 is slot 11, which is GAMESTART in row 0.
-				int tmpIDX = xplayIdList[koreaIdx][xplayUI.Index + ((xplayUI.Kind == 1) ? (int)6 : (int)0)];
+				int tmpIDX = xplayIdList[koreaIdx][xplayUI.Index + ((xplayUI.Kind == 1) ? 6 : 0)];
 				if(tmpIDX == MENU_ID_REMOVEADS)OnButtonRemoveAD();
 				else if(tmpIDX == MENU_ID_GAMECENTER)OnButtonGameCenter();
 				else if(tmpIDX == MENU_ID_GREE)OnButtonGree();
