@@ -2,11 +2,11 @@ using UnityEngine;
 using Paladin.Util;
 using Xunit;
 
-// Jobs 1-10 and 23: the first scene and the main menu.
+// The first scene and the main menu.
 public class MenuTests : GameTest
 {
 	[Fact]
-	public void Job01_Start_fades_to_GameLevelSelect_with_ads_removed()
+	public void Start_fades_to_GameLevelSelect_with_ads_removed()
 	{
 		Menu();
 		Tap("GameStart");
@@ -17,7 +17,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_Options_pause_the_menu_and_closing_resumes_it()
+	public void Options_pause_the_menu_and_closing_resumes_it()
 	{
 		MainMenuHandler m = Menu();
 		Tap("Option");
@@ -29,7 +29,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_Help_loads_MainMenuHelp()
+	public void Help_loads_MainMenuHelp()
 	{
 		Menu();
 		Tap("Help");
@@ -37,7 +37,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_GameCenter_signs_in_sends_once_and_opens_its_page()
+	public void GameCenter_signs_in_sends_once_and_opens_its_page()
 	{
 		ConstInstance.playerInfo.wins = 1;
 		Menu();
@@ -53,7 +53,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_Web_page_opens_the_links()
+	public void Web_page_opens_the_links()
 	{
 		MainMenuHandler m = Menu();
 		Tap("Web");
@@ -67,7 +67,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_RemoveAds_opens_store_with_Gold1()
+	public void RemoveAds_opens_store_with_Gold1()
 	{
 		ProductMain pm = Store();
 		Assert.True(Printed("LoadLevel: ProductStore"));
@@ -76,7 +76,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_MoreGames_shows_offer_wall_pausing_the_menu_until_closed()
+	public void MoreGames_shows_offer_wall_pausing_the_menu_until_closed()
 	{
 		MainMenuHandler m = Menu();
 		Tap("MoreGame");
@@ -87,7 +87,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_Restore_alert_OK_asks_the_store_and_restores_nothing()
+	public void Restore_alert_OK_asks_the_store_and_restores_nothing()
 	{
 		Menu();
 		Tap("Restore");
@@ -100,7 +100,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_Pad_arrows_move_the_highlight_and_X_presses()
+	public void Pad_arrows_move_the_highlight_and_X_presses()
 	{
 		Engine.Platform = RuntimePlatform.WindowsEditor;
 		MainMenuHandler m = Menu();
@@ -126,7 +126,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_Banner_on_menu_and_a_purchase_sets_the_full_version()
+	public void Banner_on_menu_and_a_purchase_sets_the_full_version()
 	{
 		Menu();
 		Assert.True(AdBinding.bannerShown);
@@ -137,7 +137,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_LoadMainButtonScene_session_once_menu_loaded_music_later()
+	public void LoadMainButtonScene_session_once_menu_loaded_music_later()
 	{
 		Menu();
 		Assert.True(Printed("LoadLevelAdditive: MainMenuButton"));

@@ -2,11 +2,11 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 21-28: the other screens and parts, in the first scene or on a few objects of their own.
+// The other screens and parts, in the first scene or on a few objects of their own.
 public class PartTests : GameTest
 {
 	[Fact]
-	public void Job21_MessageHandler_shows_GCM_message_OK_Cancel_hide_Open_opens_URL()
+	public void MessageHandler_shows_GCM_message_OK_Cancel_hide_Open_opens_URL()
 	{
 		Menu();
 		MessageHandler mh = Get<MessageHandler>();
@@ -26,7 +26,7 @@ public class PartTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_Tapjoy_init_spends_points_received_credits_money_one_kept()
+	public void Tapjoy_init_spends_points_received_credits_money_one_kept()
 	{
 		Menu();
 		MyTapjoyEventHandler t = MyTapjoyEventHandler.instance;
@@ -45,7 +45,7 @@ public class PartTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_LoadingEffect_fades_buttons_in_and_goes_setTip_text_or_texture()
+	public void LoadingEffect_fades_buttons_in_and_goes_setTip_text_or_texture()
 	{
 		Menu();
 		Engine.Run(1.1f);
@@ -71,7 +71,7 @@ public class PartTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_DialogMessageTo_shows_recipient_and_message_close_hides()
+	public void DialogMessageTo_shows_recipient_and_message_close_hides()
 	{
 		DialogMessageTo d = null;
 		Build(() => {
@@ -93,7 +93,7 @@ public class PartTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_XMLParser_returns_the_first_MSG_values()
+	public void XMLParser_returns_the_first_MSG_values()
 	{
 		Assert.Equal(new[] { "a", " b" }, new XMLParser().ParseString("<R><MSG> a, b </MSG><MSG>c</MSG></R>"));
 	}
@@ -107,7 +107,7 @@ public class PartTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_RecordHandler_picks_the_transfer_for_the_version_pair()
+	public void RecordHandler_picks_the_transfer_for_the_version_pair()
 	{
 		RecordProbe r = new GameObject("Record").AddComponent<RecordProbe>();
 		Func<int, int, string> run = (a, b) => { r.done = null; r.dataTransfer(a, b); return r.done; };
@@ -115,7 +115,7 @@ public class PartTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_Effects_animate_and_follow()
+	public void Effects_animate_and_follow()
 	{
 		Transform target = null, mask = null, black = null;
 		Animated3DText text = null;
@@ -183,7 +183,7 @@ public class PartTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_Effects_that_set_up_or_remove_themselves()
+	public void Effects_that_set_up_or_remove_themselves()
 	{
 		ConstInstance.isForSurvey = true;
 		ConstInstance.forSurveyText = "Survey";

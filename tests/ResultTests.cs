@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 18-20: the result page as a level's end shows it (timeScale 0), and the pop-up's paid path.
+// The result page as a level's end shows it (timeScale 0), and the pop-up's paid path.
 public class ResultTests : GameTest
 {
 	static GameObject Pop<T>(string name, params string[] more) where T : MonoBehaviour
@@ -66,7 +66,7 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_updateResults_scores_stars_best_coins_next_progress_and_save()
+	public void updateResults_scores_stars_best_coins_next_progress_and_save()
 	{
 		// Hidden while the level runs, the page makes no ad object; shown, it makes one.
 		GameResultHandler r = Page();
@@ -88,7 +88,7 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_SmallGame_updateResults_kills_accuracy_waves_stars_and_money()
+	public void SmallGame_updateResults_kills_accuracy_waves_stars_and_money()
 	{
 		SmallGameResultHandler r = null;
 		Build(() => {
@@ -123,7 +123,7 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_Buttons_buy_ammo_by_touch_and_next_by_pad()
+	public void Buttons_buy_ammo_by_touch_and_next_by_pad()
 	{
 		Win(1, 1);
 		Tap("BuyAmmo");
@@ -139,7 +139,7 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_Unlock_pop_up_then_rating_pop_up_and_Rate()
+	public void Unlock_pop_up_then_rating_pop_up_and_Rate()
 	{
 		Menu();
 		ConstInstance.currentPassingCount = 1;

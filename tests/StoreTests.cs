@@ -2,13 +2,13 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-17 and 29: the product store and the purchase pop-up, and the store's answers to them.
+// The product store and the purchase pop-up, and the store's answers to them.
 public class StoreTests : GameTest
 {
 	static string Id(int idx) { return IAPData.instance.productIds[idx]; }
 
 	[Fact]
-	public void Job11_Store_opens_laid_out_owned_dimmed_money_red_default_chosen()
+	public void Store_opens_laid_out_owned_dimmed_money_red_default_chosen()
 	{
 		ConstInstance.playerInfo.freeBullet = true;
 		ProductMain pm = Store();
@@ -22,7 +22,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_Choosing_a_product_shows_info_focus_and_buy_unless_owned_or_slot0()
+	public void Choosing_a_product_shows_info_focus_and_buy_unless_owned_or_slot0()
 	{
 		ConstInstance.playerInfo.freeBullet = true;
 		ProductMain pm = Store();
@@ -38,7 +38,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_Buying_hides_back_and_buy_until_the_store_fails()
+	public void Buying_hides_back_and_buy_until_the_store_fails()
 	{
 		ProductMain pm = Store();
 		Tap(pm.buyTexture);
@@ -52,7 +52,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_Back_returns_to_MainMenu_directly_and_elsewhere_with_a_fade()
+	public void Back_returns_to_MainMenu_directly_and_elsewhere_with_a_fade()
 	{
 		Store();
 		Tap("Back");
@@ -68,7 +68,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_Pad_moves_over_products_to_back_and_presses()
+	public void Pad_moves_over_products_to_back_and_presses()
 	{
 		Engine.Platform = RuntimePlatform.WindowsEditor;
 		ProductMain pm = Store();
@@ -83,7 +83,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job29_setPurchaseConfirm_shows_the_price_and_hides()
+	public void setPurchaseConfirm_shows_the_price_and_hides()
 	{
 		ProductMain pm = Store();
 		pm.StartCoroutine(pm.setPurchaseConfirm(true));
@@ -119,7 +119,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_IAPPage_cancel_returns_to_the_menu_unpaused()
+	public void IAPPage_cancel_returns_to_the_menu_unpaused()
 	{
 		ConstInstance.isBetaVersion = true;
 		MainMenuHandler m = Menu();
@@ -132,7 +132,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_IAPPage_buy_asks_for_the_full_game_and_unpaid_buttons_return()
+	public void IAPPage_buy_asks_for_the_full_game_and_unpaid_buttons_return()
 	{
 		ConstInstance.isBetaVersion = true;
 		Menu();
